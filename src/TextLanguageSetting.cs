@@ -1,0 +1,46 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class TextLanguageSetting : MonoBehaviour
+{
+    /**语言id */
+    public int languageID;
+
+    /**文本组件 */
+    private Text text;
+
+    /// <summary>
+    /// This starts at 0, so Update does nothing until the language index differs. Start sets the
+    /// initial text.
+    /// </summary>
+    private int curLanguageIndex;
+
+    private void Start()
+    {
+        if (text == null)
+        {
+            text = transform.GetComponent<Text>();
+        }
+        text.text = TableDataManager.ReadMyTable_LanguageInfo(languageID);
+    }
+
+    private void Update()
+    {
+        if (curLanguageIndex != GameSaveData.GetCurLanguageIndex)
+        {
+            curLanguageIndex = GameSaveData.GetCurLanguageIndex;
+
+            // The drawing-quality label reads id plus quality index, e.g. quality 2 reads
+            // languageID + 2. Start shows only the base id.
+            if (languageID == (int)LanguageNumsEnum.GameDrawingQualityNum)
+            {
+                int drawingQualityValue = GameSaveData.GetCurDrawingQualityIndex;
+                text.text = TableDataManager.ReadMyTable_LanguageInfo(drawingQualityValue + languageID);
+            }
+            else
+            {
+                text.text = TableDataManager.ReadMyTable_LanguageInfo(languageID);
+            }
+        }
+    }
+}
