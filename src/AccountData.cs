@@ -43,6 +43,13 @@ public class AccountData
 	/**是否打开調試 */
 	public static bool openDebugIs = true;
 
+	/**平台类型，与 AllStaticFunctionManager.GetCurrentPlatform 的返回值比较 */
+	public class PlatformType
+	{
+		/**海外 Android，奖励广告可用 */
+		public const int HaiWai = 1;
+	}
+
 	/**打开主界面 */
 	public static void OPenMenuPanel(List<GameObject> closePanels = null)
 	{

@@ -1,0 +1,4 @@
+/**所有画布名称 */
+public class AllCanvasNameManager
+{
+}

@@ -1,0 +1,4 @@
+/**音效开关名称 */
+public class AudioSwitchName
+{
+}

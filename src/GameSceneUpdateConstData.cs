@@ -1,0 +1,4 @@
+/**游戏场景更新的常量 */
+public class GameSceneUpdateConstData
+{
+}

@@ -1,0 +1,28 @@
+// Stand-in for Unity's events (UnityEngine.Events): UnityAction and UnityEvent with runtime listeners.
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public class UnityEvent
+    {
+        readonly List<UnityAction> listeners = new List<UnityAction>();
+        public void AddListener(UnityAction call) => listeners.Add(call);
+        public void Invoke()
+        {
+            foreach (var call in listeners.ToArray()) call();
+        }
+    }
+
+    public class UnityEvent<T0>
+    {
+        readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+        public void AddListener(UnityAction<T0> call) => listeners.Add(call);
+        public void Invoke(T0 arg0)
+        {
+            foreach (var call in listeners.ToArray()) call(arg0);
+        }
+    }
+}
