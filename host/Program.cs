@@ -118,7 +118,8 @@ public static class Program
         if (!t.gameObject.activeSelf) return;
         var text = t.GetComponent<Text>();
         var slider = t.GetComponent<Slider>();
-        Console.WriteLine(indent + t.name + (text != null ? " \"" + text.text + "\"" : "")
+        var image = t.GetComponent<Image>();
+        Console.WriteLine(indent + t.name + (text != null ? " \"" + text.text + "\"" : "") + (image?.sprite != null ? " [" + image.sprite.name + "]" : "")
             + (slider != null ? " = " + slider.value.ToString("0.00", CultureInfo.InvariantCulture) : ""));
         for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i), indent + "  ");
     }

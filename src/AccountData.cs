@@ -154,7 +154,7 @@ public class AccountData
 			}
 			else
 			{
-				Singleton<DelegateMgr>.Instance.playRewardAD?.Invoke("");
+				Singleton<DelegateMgr>.Instance.playRewardAD?.Invoke(SdkConstDefine.UNION_REWARD_GETLIFE);
 				Singleton<TipsMgr>.Instance.OpenTips((int)TipsEnum.NoLive);
 			}
 			return;

@@ -11,6 +11,8 @@ public class AdManager : MMOSingleton<AdManager>
     private Dictionary<string, GameObject> cacheDict = new Dictionary<string, GameObject>();
     private void Start()
     {
+        InitAllAd();
+        Singleton<DelegateMgr>.Instance.playRewardAD += ShowReward;
     }
     private void InitAllAd()
     {
@@ -18,6 +20,8 @@ public class AdManager : MMOSingleton<AdManager>
         LoadReward(SdkConstDefine.UNION_REWARD_GETBOX);
         LoadReward(SdkConstDefine.UNION_REWARD_OPENBOX);
         LoadReward(SdkConstDefine.UNION_REWARD_UPDATESHOP);
+        LoadReward(SdkConstDefine.UNION_REWARD_GETLIFE);
+        LoadReward(SdkConstDefine.UNION_REWARD_GETSTONE);
     }
     /// <summary>
     /// Each load passes a new DefaultAdHandle bound to adID, so log lines name the slot.

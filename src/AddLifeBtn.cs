@@ -34,7 +34,7 @@ public class AddLifeBtn : MonoBehaviour
         {
             Tracking.Instance.setEvent("event_1");
             if (Singleton<DelegateMgr>.Instance.playRewardAD != null)
-                Singleton<DelegateMgr>.Instance.playRewardAD();
+                Singleton<DelegateMgr>.Instance.playRewardAD(SdkConstDefine.UNION_REWARD_GETLIFE);
         }
         else
         {

@@ -43,7 +43,7 @@ public class BgMuSicManager : MonoBehaviour
 
 	private void OnRegisteredEvents()
 	{
-
+		Singleton<DelegateMgr>.Instance.switchGameBgMuisc += SwitchBgMusic;
 	}
 
 

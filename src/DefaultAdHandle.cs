@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Handler that only logs each callback with its ad slot id.
+/// Handler that logs each callback with its ad slot id; a reward raises the MyADManager flag of
+/// the life or stone slot.
 /// </summary>
 public class DefaultAdHandle : BaseAdHandler
 {
@@ -48,5 +49,7 @@ public class DefaultAdHandle : BaseAdHandler
     public override void OnRewardUser()
     {
         Debug.Log(adId + "  DefaultAdHandle 奖励用户");
+        if (adId == SdkConstDefine.UNION_REWARD_GETLIFE) MyADManager.getLifeValueADIsStartCallBack = true;
+        if (adId == SdkConstDefine.UNION_REWARD_GETSTONE) MyADManager.getStoneNumADIsStartCallBack = true;
     }
 }

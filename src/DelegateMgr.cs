@@ -31,7 +31,7 @@ public class DelegateMgr : Singleton<DelegateMgr>
     public PlayInsertAD playInsertAD;
 
     /// <summary>
-    /// The rewarded-ad handler. Callers pass no id, so the default applies.
+    /// The rewarded-ad handler. Callers pass the reward slot id of SdkConstDefine.
     /// </summary>
     public delegate void PlayRewardAD(string Ad_ID = "");       //播放视频广告
     public PlayRewardAD playRewardAD;

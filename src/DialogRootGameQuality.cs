@@ -13,7 +13,7 @@ public class DialogRootGameQuality : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        
+        UpdateCurrentShadow();
     }
 
 

@@ -35,6 +35,8 @@ public class GameSaveData
         // A missing key reads as 0, which GetFirstLogin treats as a first login.
         firstLogin = PlayerPrefs.GetInt(DataSaveKeyValues.firstLogin);
 
+        curMapSceneIndex = PlayerPrefs.GetInt(DataSaveKeyValues.curMapSceneIndex);
+
         curSmoothnessValue = PlayerPrefs.GetFloat(DataSaveKeyValues.curSmoothnessValue, AccountData.smoothnessDefaultValue);
 
         curLifeValue = PlayerPrefs.GetInt(DataSaveKeyValues.curLifeValue, AccountData.defaultLifeValue);

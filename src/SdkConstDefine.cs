@@ -8,6 +8,14 @@ public class SdkConstDefine
     public const string UNION_REWARD_FIXGYRO = "YOUR_REWARD_AD_ID_FIXGYRO";
     public const string UNION_REWARD_OPENBOX = "YOUR_REWARD_AD_ID_OPENBOX";
     public const string UNION_REWARD_GETBOX = "YOUR_REWARD_AD_ID_GETBOX";
+    /// <summary>
+    /// 看广告获得生命值
+    /// </summary>
+    public const string UNION_REWARD_GETLIFE = "YOUR_REWARD_AD_ID_GETLIFE";
+    /// <summary>
+    /// 看广告获得石头
+    /// </summary>
+    public const string UNION_REWARD_GETSTONE = "YOUR_REWARD_AD_ID_GETSTONE";
     //穿山甲
     public const string APPKEY = "YOUR_APP_KEY";
     //商店ID，穿山甲

@@ -32,7 +32,7 @@ public class WatchADGetStone : MonoBehaviour
         //正常观看广告
         Tracking.Instance.setEvent("event_2");
         if (Singleton<DelegateMgr>.Instance.playRewardAD != null)
-            Singleton<DelegateMgr>.Instance.playRewardAD();
+            Singleton<DelegateMgr>.Instance.playRewardAD(SdkConstDefine.UNION_REWARD_GETSTONE);
     }
 
     //看完广告的回调 看完之后要这是奖励石头数量
