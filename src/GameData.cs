@@ -382,6 +382,8 @@ public class GameData
 		}
 
 		bool backIs = false;
+		// A removed piece keeps the name of its last cell, where a restored piece may stand again.
+		List<string> shownNames = new List<string>();
 		// Each parent pops its latest snapshot, so all parents go back one step together. Child
 		// 0's name is restored too, because the name encodes the position.
 		for (int i = 0; i < allGameSceneItemParentNameInfo.Count; i++)
@@ -396,7 +398,7 @@ public class GameData
 					GameObject parentObj = allChessParentObj[parentName];
 					string lastName = lastInfo.lastName;
 					parentObj.transform.GetChild(0).gameObject.name = lastName;
-					allGameSceneItemState[lastName] = lastInfo.lastState;
+					if (!shownNames.Contains(lastName)) allGameSceneItemState[lastName] = lastInfo.lastState;
 					if (lastInfo.lastState == OtherGameConstDataManager.stateHide)
 					{
 						parentObj.SetActive(false);
@@ -405,8 +407,9 @@ public class GameData
 					{
 						parentObj.SetActive(true);
 						parentObj.transform.position = allGameSceneItemPos[lastName];
+						shownNames.Add(lastName);
 					}
-					allGameSceneItems[lastName] = parentObj;
+					if (parentObj.activeSelf || !shownNames.Contains(lastName)) allGameSceneItems[lastName] = parentObj;
 					chessInfos.Remove(lastInfo);
 					allChessInfo[parentName] = chessInfos;
 					backChessIs = true;

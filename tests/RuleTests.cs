@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -103,5 +105,87 @@ public class SaveDataRuleTests
         GameSaveData.UpdateCurStoneNum(99950, true);
         Assert.Equal(99999, shown);
         Assert.Equal(100050, GameSaveData.GetCurStoneNum);
+    }
+}
+
+/// <summary>The rules the jobs rest on, in a round played through the host.</summary>
+public class RoundRuleTests
+{
+    [Theory]
+    [InlineData("0_0", 0, "EndPanelWin")]
+    [InlineData("0_0,1_0", 0, "EndPanelFail")]
+    [InlineData("0_0,2_2", 5, "EndPanelFail")]
+    [InlineData("0_0,1_0", 5, "")]
+    public void TheRoundEndsInAWinAFailOrGoesOnByPiecesLeftTimeAndMovesLeft(string left, int time, string panel)
+    {
+        Play.Launch();
+        Play.StartRound();
+        Play.Do("tap 1_0");
+        foreach (var cell in GameData.allGameSceneItemNameInfo)
+            GameData.allGameSceneItemState[cell] = left.Split(',').Contains(cell) ? "true" : "false";
+        GameData.everyGameTime = time;
+        GameData.GetResults();
+        Play.Do("wait 0.1");
+        Assert.Equal(panel == "EndPanelWin", Play.Shown("EndPanelWin"));
+        Assert.Equal(panel == "EndPanelFail", Play.Shown("EndPanelFail"));
+    }
+
+    [Fact]
+    public void UndoRestoresSeveralStepsInOrder()
+    {
+        Play.Launch();
+        Play.StartRound();
+        Play.Do("tap 3_0");
+        var afterTap = new Dictionary<string, string>(GameData.allGameSceneItemState);
+        Play.Do("move 1_0 3_0");
+        var afterFirst = new Dictionary<string, string>(GameData.allGameSceneItemState);
+        Play.Do("move 2_2 2_0", "click TimerPanel/backChessBtn");
+        Assert.Equal(afterFirst, GameData.allGameSceneItemState);
+        Assert.True(GameData.allGameSceneItems["3_0"].activeSelf);
+        Play.Do("click TimerPanel/backChessBtn");
+        Assert.Equal(afterTap, GameData.allGameSceneItemState);
+        Assert.Equal("1_0", GameData.allGameSceneItems["1_0"].transform.GetChild(0).name);
+        Assert.Equal(98, GameSaveData.GetCurStoneNum);
+    }
+
+    [Fact]
+    public void TheComboCountsJumpsFromTheSameCellRestartsOnAnotherAndStopsAtTheMapsTarget()
+    {
+        Play.Launch();
+        Play.StartRound();
+        Play.Do("tap 1_0");
+        var counts = new List<int>();
+        foreach (var line in new[] { "move 3_0 1_0", "undo", "move 3_0 1_0", "move 0_0 2_0", "undo", "move 0_0 2_0", "undo", "move 0_0 2_0", "undo", "move 0_0 2_0" })
+        {
+            Play.Do(line == "undo" ? "click TimerPanel/backChessBtn" : line);
+            if (line != "undo") counts.Add(GameData.curDoubleHitTimes);
+        }
+        Assert.Equal(new[] { 1, 2, 1, 2, 3, 3 }, counts);
+    }
+
+    [Fact]
+    public void LanguageAndQualityCycleRoundAtBothEnds()
+    {
+        Play.Launch();
+        Play.Do("click GuidancePanel/closeBtn", "click MenuPanel/settingBtn", "click languageSelectedParent/Selected/LeftBtn");
+        Assert.Equal("English", Play.Text("languageSelectedParent/Selected/ShowTxt"));
+        Play.Do("click languageSelectedParent/Selected/RightBtn");
+        Assert.Equal(0, GameSaveData.GetCurLanguageIndex);
+        Play.Do("click drawingQualityParent/Selected/LeftBtn");
+        Assert.Equal(2, GameSaveData.GetCurDrawingQualityIndex);
+        Assert.Equal("高", Play.Text("drawingQualityParent/Selected/ShowTxt"));
+        Play.Do("click drawingQualityParent/Selected/RightBtn");
+        Assert.Equal(0, GameSaveData.GetCurDrawingQualityIndex);
+    }
+
+    [Fact]
+    public void StartingARoundIsRefusedInsideTheMapScene()
+    {
+        Play.Launch();
+        Play.StartRound();
+        Play.Do("tap 1_0", "click MenuPanel/startBtn", "wait 0.5");
+        Assert.Equal("MapScene_0", Engine.activeScene);
+        Assert.True(GameData.startGameIs);
+        Assert.Equal(4, GameSaveData.GetCurLifeValue);
     }
 }
