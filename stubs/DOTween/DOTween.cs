@@ -92,38 +92,26 @@ namespace DG.Tweening
     public static class ShortcutExtensions
     {
         public static Tweener DOLocalMove(this Transform transform, Vector3 endValue, float duration) =>
-            new Tweener(transform, duration, () =>
-            {
-                var from = transform.localPosition;
-                return t => transform.localPosition = Vector3.Lerp(from, endValue, t);
-            });
+            To(transform, duration, () => transform.localPosition, v => transform.localPosition = v, from => endValue, Vector3.Lerp);
 
         public static Tweener DOLocalMoveY(this Transform transform, float endValue, float duration) =>
-            new Tweener(transform, duration, () =>
-            {
-                var from = transform.localPosition;
-                return t => transform.localPosition = Vector3.Lerp(from, new Vector3(from.x, endValue, from.z), t);
-            });
+            To(transform, duration, () => transform.localPosition, v => transform.localPosition = v, from => new Vector3(from.x, endValue, from.z), Vector3.Lerp);
 
         public static Tweener DOScale(this Transform transform, Vector3 endValue, float duration) =>
-            new Tweener(transform, duration, () =>
-            {
-                var from = transform.localScale;
-                return t => transform.localScale = Vector3.Lerp(from, endValue, t);
-            });
+            To(transform, duration, () => transform.localScale, v => transform.localScale = v, from => endValue, Vector3.Lerp);
 
         public static Tweener DOColor(this Graphic graphic, Color endValue, float duration) =>
-            new Tweener(graphic, duration, () =>
-            {
-                var from = graphic.color;
-                return t => graphic.color = Color.Lerp(from, endValue, t);
-            });
+            To(graphic, duration, () => graphic.color, c => graphic.color = c, from => endValue, Color.Lerp);
 
         public static Tweener DOFade(this Graphic graphic, float endValue, float duration) =>
-            new Tweener(graphic, duration, () =>
+            To(graphic, duration, () => graphic.color, c => graphic.color = c, from => new Color(from.r, from.g, from.b, endValue), Color.Lerp);
+
+        /// <summary>A tween that reads its start value when it first runs.</summary>
+        static Tweener To<T>(UnityEngine.Object target, float duration, Func<T> get, Action<T> set, Func<T, T> end, Func<T, T, float, T> lerp) =>
+            new Tweener(target, duration, () =>
             {
-                var from = graphic.color;
-                return t => graphic.color = Color.Lerp(from, new Color(from.r, from.g, from.b, endValue), t);
+                T from = get(), to = end(from);
+                return t => set(lerp(from, to, t));
             });
     }
 }
