@@ -4,6 +4,7 @@
 // call; the phone it plays is an Android one on a local network, which a test may change in Engine.
 using System;
 using System.Globalization;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -23,7 +24,6 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:0.00}, {1:0.00}, {2:0.00})", x, y, z);
     }
 
     public struct Color
@@ -95,7 +95,6 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue = 0f) => Engine.prefs.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
         public static void SetInt(string key, int value) => Engine.prefs[key] = value;
         public static void SetFloat(string key, float value) => Engine.prefs[key] = value;
-        public static bool HasKey(string key) => Engine.prefs.ContainsKey(key);
         public static void Save() => Engine.SavePrefs();
     }
 
@@ -165,15 +164,10 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
         public bool loop;
-        public bool isPlaying { get; private set; }
 
-        public void Play()
-        {
-            isPlaying = clip != null;
-            Console.WriteLine("music: " + clip?.name);
-        }
+        public void Play() => Console.WriteLine("music: " + clip?.name);
 
-        public void Stop() => isPlaying = false;
+        public void Stop() { }
 
         public void PlayOneShot(AudioClip clip)
         {
@@ -185,7 +179,7 @@ namespace UnityEngine
     /// <summary>Looks straight down its y axis: screen x and y are world x and z, depth is the height below it.</summary>
     public class Camera : Behaviour
     {
-        public static Camera main => Engine.Live(typeof(Camera)) is var cameras ? System.Linq.Enumerable.FirstOrDefault(cameras, c => c.CompareTag("MainCamera")) as Camera : null;
+        public static Camera main => Engine.Live(typeof(Camera)).FirstOrDefault(c => c.CompareTag("MainCamera")) as Camera;
 
         public Vector3 WorldToScreenPoint(Vector3 p) => new Vector3(p.x, p.z, transform.position.y - p.y);
         public Vector3 ScreenToWorldPoint(Vector3 p) => new Vector3(p.x, transform.position.y - p.z, p.y);

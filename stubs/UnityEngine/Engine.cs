@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's player loop: the clock, the frame loop, scene loading, the
 // registries of scenes and resources that the host fills, and the life cycle of MonoBehaviours
-// (Awake, OnEnable, Start, Update, OnDisable, OnDestroy) called by name through reflection.
+// (Awake, OnEnable, Start, Update, OnDisable, OnDestroy and the messages the host sends, such as
+// OnTriggerEnter) called by name through reflection.
 // It is not Unity: only what the game's scripts and the host need.
 using System;
 using System.Collections.Generic;
@@ -238,7 +239,7 @@ namespace UnityEngine
             timers.RemoveAll(t => t.owner == null);
         }
 
-        /// <summary>Brings the life cycle of an object and its children up to date with their active and enabled state.</summary>
+        /// <summary>Brings the life cycle of an object and its children up to date with their active state.</summary>
         internal static void Refresh(GameObject go)
         {
             if (go.template || go.destroyed || suspended > 0) return;
@@ -250,7 +251,7 @@ namespace UnityEngine
                     mb.awoken = true;
                     Call(mb, "Awake");
                 }
-                bool live = go.activeInHierarchy && mb.enabled && !mb.destroyed;
+                bool live = go.activeInHierarchy && !mb.destroyed;
                 if (live && !mb.live) { mb.live = true; Call(mb, "OnEnable"); }
                 else if (!live && mb.live) { mb.live = false; Call(mb, "OnDisable"); }
             }

@@ -157,11 +157,7 @@ namespace UnityEngine
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
 
-        public Transform parent
-        {
-            get => parentTransform;
-            set => SetParent(value);
-        }
+        public Transform parent => parentTransform;
 
         public Transform root => parentTransform == null ? this : parentTransform.root;
 
@@ -219,21 +215,7 @@ namespace UnityEngine
         public Vector2 anchorMax = new Vector2(1, 1);
     }
 
-    public class Behaviour : Component
-    {
-        [SerializeField] private bool m_Enabled = true;
-
-        public bool enabled
-        {
-            get => m_Enabled;
-            set
-            {
-                if (m_Enabled == value) return;
-                m_Enabled = value;
-                Engine.Refresh(gameObject);
-            }
-        }
-    }
+    public class Behaviour : Component { }
 
     public class MonoBehaviour : Behaviour
     {
