@@ -138,7 +138,7 @@ namespace UnityEngine
                 load.progress = 1f;
             }
             time += deltaTime;
-            var behaviours = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+            var behaviours = Live(typeof(MonoBehaviour)).Cast<MonoBehaviour>().ToList();
             foreach (var mb in behaviours)
             {
                 if (mb.live && !mb.started)
@@ -171,7 +171,6 @@ namespace UnityEngine
                 var t = timers.Where(x => x.due <= time).OrderBy(x => x.due).FirstOrDefault();
                 if (t == null) break;
                 if (t.repeat > 0) t.due += t.repeat; else timers.Remove(t);
-                if (t.owner == null) { timers.Remove(t); continue; }
                 Call(t.owner, t.method);
             }
         }
@@ -221,11 +220,12 @@ namespace UnityEngine
         {
             if (go.destroyed) return;
             var all = Subtree(go).ToList();
-            foreach (var mb in all.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList())
+            var behaviours = all.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+            foreach (var mb in behaviours)
             {
                 if (mb.live) { mb.live = false; Call(mb, "OnDisable"); }
             }
-            foreach (var mb in all.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList())
+            foreach (var mb in behaviours)
             {
                 if (mb.awoken) Call(mb, "OnDestroy");
             }
