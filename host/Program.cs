@@ -72,16 +72,16 @@ public static class Program
                 Engine.Call(target, "OnTriggerEnter", piece.GetComponent<Collider>());
                 Engine.Guard(piece.ItemOnEndDrag);
                 break;
-            case "slide" when words.Length == 3:
+            case "slide" when words.Length == 3 && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out var value):
                 var slider = GameObject.Find(words[1])?.GetComponent<Slider>();
                 if (slider == null) Console.WriteLine("no slider at " + words[1]);
-                else Engine.Guard(() => slider.value = float.Parse(words[2], CultureInfo.InvariantCulture));
+                else Engine.Guard(() => slider.value = value);
                 break;
-            case "key" when words.Length == 2:
-                Engine.PressKey(Enum.Parse<KeyCode>(words[1], true));
+            case "key" when words.Length == 2 && Enum.TryParse(words[1], true, out KeyCode key):
+                Engine.PressKey(key);
                 break;
-            case "wait" when words.Length == 2:
-                Frames(float.Parse(words[1], CultureInfo.InvariantCulture));
+            case "wait" when words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds):
+                Frames(seconds);
                 return;
             case "show":
                 Console.WriteLine("scene: " + Engine.activeScene);
