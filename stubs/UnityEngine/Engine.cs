@@ -251,7 +251,7 @@ namespace UnityEngine
                     mb.awoken = true;
                     Call(mb, "Awake");
                 }
-                bool live = go.activeInHierarchy && !mb.destroyed;
+                bool live = go.activeInHierarchy;
                 if (live && !mb.live) { mb.live = true; Call(mb, "OnEnable"); }
                 else if (!live && mb.live) { mb.live = false; Call(mb, "OnDisable"); }
             }
