@@ -19,15 +19,12 @@ static class Play
     /// <summary>A fresh launch from a clean engine and fresh singletons, with these saved prefs.</summary>
     public static void Launch(Dictionary<string, object> prefs = null)
     {
-        string file = Path.GetTempFileName();
         Engine.Reset();
         foreach (var pref in prefs ?? new Dictionary<string, object>())
         {
             if (pref.Value is int i) PlayerPrefs.SetInt(pref.Key, i); else PlayerPrefs.SetFloat(pref.Key, (float)pref.Value);
         }
-        Engine.prefsFile = file;
-        PlayerPrefs.Save();
-        Relaunch(file);
+        Relaunch();
     }
 
     /// <summary>A later launch with the prefs that this one saves.</summary>
@@ -36,11 +33,6 @@ static class Play
         string file = Path.GetTempFileName();
         Engine.prefsFile = file;
         PlayerPrefs.Save();
-        Relaunch(file);
-    }
-
-    static void Relaunch(string file)
-    {
         Singleton<DelegateMgr>.ReleaseInstance();
         Singleton<UIPanelMgr>.ReleaseInstance();
         Singleton<TipsMgr>.ReleaseInstance();
