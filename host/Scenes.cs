@@ -135,7 +135,7 @@ public static class Scenes
         Child(dialog, OtherGameConstDataManager.cameraUIPanelName, typeof(Camera));
         UiRoot(dialog, "DialogRoot", "DialogRootUI");
         var quality = UiRoot(dialog, "DialogRootOther", "DialogRootOtherUI").AddComponent<DialogRootGameQuality>();
-        Bind(quality, new { allShadowSprites = 2 });
+        Bind(quality, new { allShadowSprites = 2 }).shadowImage.gameObject.SetActive(false);
         Child(UiRoot(dialog, "DialogRootTip", "DialogRootTipUI"), "TipPanel", typeof(RectTransform));
 
         var music = new GameObject("BgMusic", typeof(AudioSource), typeof(BgMuSicManager), typeof(DontDestroyOnLoad));

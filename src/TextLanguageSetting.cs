@@ -10,10 +10,10 @@ public class TextLanguageSetting : MonoBehaviour
     private Text text;
 
     /// <summary>
-    /// This starts at 0, so Update does nothing until the language index differs. Start sets the
-    /// initial text.
+    /// Starts at -1, an index no language has, so the first Update sets the text for the saved
+    /// language and quality.
     /// </summary>
-    private int curLanguageIndex;
+    private int curLanguageIndex = -1;
 
     private void Start()
     {
@@ -31,7 +31,7 @@ public class TextLanguageSetting : MonoBehaviour
             curLanguageIndex = GameSaveData.GetCurLanguageIndex;
 
             // The drawing-quality label reads id plus quality index, e.g. quality 2 reads
-            // languageID + 2. Start shows only the base id.
+            // languageID + 2.
             if (languageID == (int)LanguageNumsEnum.GameDrawingQualityNum)
             {
                 int drawingQualityValue = GameSaveData.GetCurDrawingQualityIndex;

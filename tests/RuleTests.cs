@@ -179,6 +179,15 @@ public class RoundRuleTests
     }
 
     [Fact]
+    public void AHighQualitySavedEarlierHidesTheShadowAndShowsOnTheLabelAtOnce()
+    {
+        Play.Launch(Play.Prefs((DataSaveKeyValues.firstLogin, 1), (DataSaveKeyValues.curDrawingQualityIndex, 2)));
+        Assert.False(Play.Shown("shadowImage"));
+        Play.Do("click MenuPanel/settingBtn", "wait 0.5");
+        Assert.Equal("高", Play.Text("drawingQualityParent/Selected/ShowTxt"));
+    }
+
+    [Fact]
     public void StartingARoundIsRefusedInsideTheMapScene()
     {
         Play.Launch();
