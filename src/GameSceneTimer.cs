@@ -19,7 +19,7 @@ public class GameSceneTimer : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // startTimer keeps the repeating tick from being scheduled more than once per round.
+        // startTimer keeps the repeating tick from being scheduled more than once while enabled.
         if (GameData.startGameIs && GameData.startTimer == false)
         {
             GameData.startTimer = true;
@@ -82,5 +82,7 @@ public class GameSceneTimer : MonoBehaviour
     private void OnDisable()
     {
         CancelInvoke("UpdateTime");
+        // Cleared with the tick, so Update schedules it again when the panel is shown again.
+        GameData.startTimer = false;
     }
 }

@@ -163,6 +163,8 @@ public class JobTests
         StartRound();
         Do("tap 1_0", "wait 60.5");
         Assert.Equal("03:59", Text("TimerPanel/timerTxt"));
+        Singleton<UIPanelMgr>.Instance.CloseUI("TimerPanel");
+        AccountData.OpenTimerPanel();
         Do("wait 240");
         Assert.True(Shown("EndPanelFail"));
         Assert.Equal("失败！剩余棋子数 9", Text("EndPanelFail/overGameTitleTxt"));
