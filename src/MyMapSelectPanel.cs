@@ -45,8 +45,8 @@ public class MyMapSelectPanel : MonoBehaviour
     private void Start()
     {
         AddOnClickListenerEvent();  // 添加事件
-        // Subscribed in Start and never removed, so the handler stays registered after the panel
-        // is disabled or destroyed.
+        // Subscribed in Start and removed in OnDestroy, so the handler stays registered while the
+        // panel is hidden.
         OnRegisteredEvents();
     }
 
@@ -55,6 +55,12 @@ public class MyMapSelectPanel : MonoBehaviour
     {
         // 更新关卡切换进度状态
         Singleton<DelegateMgr>.Instance.updateProgressShow += UpdateProgressShow;
+    }
+
+    // 注销事件
+    private void OnDestroy()
+    {
+        Singleton<DelegateMgr>.Instance.updateProgressShow -= UpdateProgressShow;
     }
 
     // 添加事件

@@ -55,6 +55,16 @@ public class MyMenuPanel : MonoBehaviour
         Singleton<DelegateMgr>.Instance.stoneTextAnim += StoneTextAnimation;
     }
 
+    // 注销事件
+    private void OnDestroy()
+    {
+        Singleton<DelegateMgr>.Instance.settingMenuTopYinDaoTipState -= SettingMenuTopYinDaoTipState;
+        Singleton<DelegateMgr>.Instance.settingMenuShadowState -= SettingMenuShadowState;
+        Singleton<DelegateMgr>.Instance.updateCurLifeValueInfo -= UpdateCurLifeValueInfo;
+        Singleton<DelegateMgr>.Instance.updateCurStoneNum -= UpdateStoneNumTxt;
+        Singleton<DelegateMgr>.Instance.stoneTextAnim -= StoneTextAnimation;
+    }
+
     private void AddOnClickListeners()
     {
         // 显示设置界面按钮

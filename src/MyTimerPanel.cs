@@ -114,4 +114,9 @@ public class MyTimerPanel : MonoBehaviour
     {
         AccountData.closePanels.Remove(this.gameObject);
     }
+    private void OnDestroy()
+    {
+        // Released at destroy, so a panel made later can register its own handler.
+        Singleton<DelegateMgr>.Instance.settingTitleTxtInfo -= SettingTitleTxtState;
+    }
 }

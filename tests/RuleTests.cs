@@ -188,6 +188,23 @@ public class RoundRuleTests
     }
 
     [Fact]
+    public void PanelsMadeAgainAfterTheManagerDestroysThemTakeOverTheirEvents()
+    {
+        Play.Launch(Play.Prefs((DataSaveKeyValues.firstLogin, 1)));
+        Play.Do("click MenuPanel/selectedMapBtn", "click MapSelectPanel/backBtn");
+        Play.StartRound();
+        Singleton<UIPanelMgr>.Instance.Clear();
+        Play.Do("wait 0.1");
+        Singleton<UIPanelMgr>.Instance.OpenUI("MenuPanel");
+        Singleton<UIPanelMgr>.Instance.OpenUI("TimerPanel");
+        Singleton<UIPanelMgr>.Instance.OpenUI("MapSelectPanel", 1);
+        Play.Do("wait 0.1", "tap 1_0");
+        Assert.Equal("很好，它消失了", Play.Text("TimerPanel/titleTxt"));
+        Assert.Single(Singleton<DelegateMgr>.Instance.updateCurStoneNum.GetInvocationList());
+        Assert.Single(Singleton<DelegateMgr>.Instance.updateProgressShow.GetInvocationList());
+    }
+
+    [Fact]
     public void StartingARoundIsRefusedInsideTheMapScene()
     {
         Play.Launch();
