@@ -47,9 +47,13 @@ public abstract class MonoSingleton<T> : MonoBehaviour where T : MonoSingleton<T
     /// </summary>
     protected virtual void OnDestroy()
     {
-        // Any destroyed instance clears the slot, so Instance will search or create again.
-        sInstance = null;
-        IsCreate = false;
+        // Only the live instance clears the slot, so Instance will search or create again; a
+        // destroyed duplicate leaves it alone.
+        if (sInstance == this)
+        {
+            sInstance = null;
+            IsCreate = false;
+        }
     }
 
     /// <summary>
