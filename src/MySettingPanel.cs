@@ -364,6 +364,7 @@ public class MySettingPanel : MonoBehaviour
         }
         else
         {
+            languageIndex = AccountData.languageMaxIndex - 1;
             LanguageSwitchRight(languageIndex);
         }
     }
@@ -379,6 +380,7 @@ public class MySettingPanel : MonoBehaviour
         }
         else
         {
+            languageIndex = 1;
             LanguageSwitchLeft(languageIndex);
         }
     }

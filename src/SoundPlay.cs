@@ -27,7 +27,16 @@ public class SoundPlay : MonoBehaviour
             haveFinish = false;
             mAudioPlayer.volume = volume;
             mAudioPlayer.loop = loop;
-            mAudioPlayer.PlayOneShot(clip);
+            // PlayOneShot ignores loop, so a looping clip plays as the source's own clip.
+            if (loop)
+            {
+                mAudioPlayer.clip = clip;
+                mAudioPlayer.Play();
+            }
+            else
+            {
+                mAudioPlayer.PlayOneShot(clip);
+            }
             if (!loop)
             {
                 // The player recycles itself after the clip length; a looping clip stays out until

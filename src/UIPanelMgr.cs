@@ -101,9 +101,9 @@ public class UIPanelMgr : Singleton<UIPanelMgr>
             UIDict.TryGetValue(uiName, out ui);
             if (ui != null)
             {
-                // A reopened panel is not put back into UIOpenDict, since HandlerClose removed it
-                // there.
+                // A reopened panel goes back into UIOpenDict, since HandlerClose removed it there.
                 ui.SetActive(true);
+                UIOpenDict[uiName] = ui;
             }
         }
         else
