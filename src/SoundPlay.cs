@@ -27,21 +27,18 @@ public class SoundPlay : MonoBehaviour
             haveFinish = false;
             mAudioPlayer.volume = volume;
             mAudioPlayer.loop = loop;
-            // PlayOneShot ignores loop, so a looping clip plays as the source's own clip.
-            if (loop)
-            {
-                mAudioPlayer.clip = clip;
-                mAudioPlayer.Play();
-            }
-            else
-            {
-                mAudioPlayer.PlayOneShot(clip);
-            }
             if (!loop)
             {
+                mAudioPlayer.PlayOneShot(clip);
                 // The player recycles itself after the clip length; a looping clip stays out until
                 // Stop is called.
                 this.Invoke(nameof(OnFxPlayFinish), clip.length);
+            }
+            else
+            {
+                // PlayOneShot ignores loop, so a looping clip plays as the source's own clip.
+                mAudioPlayer.clip = clip;
+                mAudioPlayer.Play();
             }
         }
         else
