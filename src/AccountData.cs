@@ -51,7 +51,7 @@ public class AccountData
 	}
 
 	/**打开主界面 */
-	public static void OPenMenuPanel(List<GameObject> closePanels = null)
+	public static void OpenMenuPanel(List<GameObject> closePanels = null)
 	{
 		Singleton<UIPanelMgr>.Instance.OpenUI("MenuPanel", 0, closePanels);
 	}
@@ -173,7 +173,7 @@ public class AccountData
 
 		// Reset comes before the scene change so the new map fills fresh collections. It also
 		// reads the round time for the saved map index.
-		GameData.ResertGameData();
+		GameData.ResetGameData();
 		//开始游戏重置数值
 		Singleton<SceneMgr>.Instance.ChangeScene(curMapSceneName);
 		Singleton<DelegateMgr>.Instance.settingMenuTopYinDaoTipState?.Invoke(false);

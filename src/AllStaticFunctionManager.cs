@@ -60,14 +60,14 @@ public class AllStaticFunctionManager
     /// </summary>
     public static bool GetCurrentNetwork()
     {
-        bool currenNetworkIs = true;
+        bool currentNetworkIs = true;
         //获取网络是否连接
 
         if (Application.internetReachability == NetworkReachability.NotReachable)
         {
-            currenNetworkIs = false;
+            currentNetworkIs = false;
         }
-        return currenNetworkIs;
+        return currentNetworkIs;
     }
     #endregion
 

@@ -9,7 +9,7 @@ using UnityEngine;
 public class BgMuSicManager : MonoBehaviour
 {
     public AudioClip[] allBgMusicClip;
-    static AudioSource bgAudioSurce;
+    static AudioSource bgAudioSource;
     static BgMuSicManager audioPlayManagerInstance;
     public static BgMuSicManager GetBgMusicPlayManagerInstance
     {
@@ -18,11 +18,11 @@ public class BgMuSicManager : MonoBehaviour
             return audioPlayManagerInstance;
         }
     }
-    public static AudioSource GetBgMusicAudioSurce
+    public static AudioSource GetBgMusicAudioSource
     {
         get
         {
-            return bgAudioSurce;
+            return bgAudioSource;
         }
     }
     private int curAudioIndex = 0;
@@ -32,9 +32,9 @@ public class BgMuSicManager : MonoBehaviour
         audioPlayManagerInstance = this;
         // Keeps an already cached source, so a later manager reuses the first one's AudioSource
         // instead of its own.
-        if (bgAudioSurce == null)
-            bgAudioSurce = this.transform.GetComponent<AudioSource>();
-        bgAudioSurce.volume = GameSaveData.GetMusicValue;
+        if (bgAudioSource == null)
+            bgAudioSource = this.transform.GetComponent<AudioSource>();
+        bgAudioSource.volume = GameSaveData.GetMusicValue;
         OnRegisteredEvents();
 
     }
@@ -43,7 +43,7 @@ public class BgMuSicManager : MonoBehaviour
 
 	private void OnRegisteredEvents()
 	{
-		Singleton<DelegateMgr>.Instance.switchGameBgMuisc += SwitchBgMusic;
+		Singleton<DelegateMgr>.Instance.switchGameBgMusic += SwitchBgMusic;
 	}
 
 
@@ -53,7 +53,7 @@ public class BgMuSicManager : MonoBehaviour
     /// <param name="volumeValue"></param>
     public static void SettingVolume(float volumeValue)
     {
-        bgAudioSurce.volume = volumeValue;
+        bgAudioSource.volume = volumeValue;
     }
 
     /// <summary>
@@ -88,8 +88,8 @@ public class BgMuSicManager : MonoBehaviour
         if (targetIndex < allBgMusicClip.Length && curAudioIndex != targetIndex)
         {
             curAudioIndex = targetIndex;
-            BgMuSicManager.bgAudioSurce.clip = allBgMusicClip[targetIndex];
-            BgMuSicManager.bgAudioSurce.Play();
+            BgMuSicManager.bgAudioSource.clip = allBgMusicClip[targetIndex];
+            BgMuSicManager.bgAudioSource.Play();
         }
     }
 
@@ -104,9 +104,9 @@ public class BgMuSicManager : MonoBehaviour
 
         // Volume zero mutes without stopping playback, so reopening resumes at the saved music
         // volume.
-        if (bgAudioSurce != null)
+        if (bgAudioSource != null)
         {
-            BgMuSicManager.bgAudioSurce.volume = open ? GameSaveData.GetMusicValue : 0f;
+            BgMuSicManager.bgAudioSource.volume = open ? GameSaveData.GetMusicValue : 0f;
         }
     }
 }

@@ -14,8 +14,8 @@ public class DelegateMgr : Singleton<DelegateMgr>
     public SettingMenuTopYinDaoTipState settingMenuTopYinDaoTipState;
     public delegate void SettingMenuShadowState(bool state = false);           //设置主界面阴影状态
     public SettingMenuShadowState settingMenuShadowState;
-    public delegate void SwitchGameBgMuisc(bool randomIndex = false,int targetIndex =0);            //切换游戏背景音乐
-    public SwitchGameBgMuisc switchGameBgMuisc;
+    public delegate void SwitchGameBgMusic(bool randomIndex = false,int targetIndex =0);            //切换游戏背景音乐
+    public SwitchGameBgMusic switchGameBgMusic;
     public delegate void UpdateCurLifeValueInfo(int lifeValue =0);              //更新当前的体力值
     public UpdateCurLifeValueInfo updateCurLifeValueInfo;
     public delegate void UpdateCurStoneNum(int stoneNum =0, int num2 = 0,bool stoneTxtState = true);                 //更新当前石头数量

@@ -227,7 +227,7 @@ public class GameData
 	}
 
 	/**重置游戏数据 */
-	public static void ResertGameData()
+	public static void ResetGameData()
 	{
 		allGameSceneItemNameInfo = new List<string>();
 		allGameSceneItemState = new Dictionary<string, string>();

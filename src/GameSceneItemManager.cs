@@ -28,7 +28,7 @@ public class GameSceneItemManager : MonoBehaviour
 
         AccountData.OpenTimerPanel(null);
         //开启背景音乐
-        Singleton<DelegateMgr>.Instance.switchGameBgMuisc?.Invoke(true, 0);
+        Singleton<DelegateMgr>.Instance.switchGameBgMusic?.Invoke(true, 0);
     }
 
     /// <summary>

@@ -25,7 +25,7 @@ public class HallSceneManager : MonoBehaviour
         }
 
         //切换背景音乐
-        if (Singleton<DelegateMgr>.Instance.switchGameBgMuisc != null)
-            Singleton<DelegateMgr>.Instance.switchGameBgMuisc(false);
+        if (Singleton<DelegateMgr>.Instance.switchGameBgMusic != null)
+            Singleton<DelegateMgr>.Instance.switchGameBgMusic(false);
     }
 }

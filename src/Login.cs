@@ -8,7 +8,7 @@ public class Login : MonoBehaviour
     void Awake()
     {
         GameSaveData.GetSaveData();
-        AccountData.OPenMenuPanel();//打开菜单
+        AccountData.OpenMenuPanel();//打开菜单
         Singleton<SceneMgr>.Instance.ChangeScene(AllGameSceneNameManager.hallScene);
     }
 }

@@ -90,7 +90,7 @@ public class MyEndPanelWin : MonoBehaviour
 
         // 第二步：根据信息更新相关的状态信息
         // 1. 探险成功，但没有损耗
-        GameObject darkStartIcon_0 = allAchieveInfoParnet[0].transform.Find("starIcon").Find("star").gameObject;
+        GameObject darkStarIcon_0 = allAchieveInfoParnet[0].transform.Find("starIcon").Find("star").gameObject;
         Text achieveTipTxt_0 = allAchieveInfoParnet[0].transform.Find("TipTxt").GetComponent<Text>();
         // 赋值成就文本
         if (curLanguageIndex == 0)
@@ -107,8 +107,8 @@ public class MyEndPanelWin : MonoBehaviour
         }
 
         // 激活翻牌数量，完成该成就
-        darkStartIcon_0.SetActive(GameData.backChessIs);
-        if (darkStartIcon_0.activeSelf == false)
+        darkStarIcon_0.SetActive(GameData.backChessIs);
+        if (darkStarIcon_0.activeSelf == false)
         {
             achieveTipTxt_0.color = achieveTxtColor_1;
         }
@@ -118,7 +118,7 @@ public class MyEndPanelWin : MonoBehaviour
         }
 
         // 2. 只需要翻X次牌即可成功
-        GameObject darkStartIcon_1 = allAchieveInfoParnet[1].transform.Find("starIcon").Find("star").gameObject;
+        GameObject darkStarIcon_1 = allAchieveInfoParnet[1].transform.Find("starIcon").Find("star").gameObject;
         Text achieveTipTxt_1 = allAchieveInfoParnet[1].transform.Find("TipTxt").GetComponent<Text>();
         // 赋值成就文本
         if (curLanguageIndex == 0)
@@ -146,8 +146,8 @@ public class MyEndPanelWin : MonoBehaviour
 
 
         // 激活翻牌数量，完成该成就
-        darkStartIcon_1.SetActive(GameData.curDoubleHitTimes < doubleHitTimes);
-        if (darkStartIcon_1.activeSelf == false)
+        darkStarIcon_1.SetActive(GameData.curDoubleHitTimes < doubleHitTimes);
+        if (darkStarIcon_1.activeSelf == false)
         {
             achieveTipTxt_1.color = achieveTxtColor_1;
         }
@@ -157,7 +157,7 @@ public class MyEndPanelWin : MonoBehaviour
         }
 
         // 3. 过规定时间内完成游戏
-        GameObject darkStartIcon_2 = allAchieveInfoParnet[2].transform.Find("starIcon").Find("star").gameObject;
+        GameObject darkStarIcon_2 = allAchieveInfoParnet[2].transform.Find("starIcon").Find("star").gameObject;
         Text achieveTipTxt_2 = allAchieveInfoParnet[2].transform.Find("TipTxt").GetComponent<Text>();
         // 赋值成就文本
         if (curLanguageIndex == 0)
@@ -181,8 +181,8 @@ public class MyEndPanelWin : MonoBehaviour
         }
 
         // 激活翻牌数量，完成该成就
-        darkStartIcon_2.SetActive(!(GameData.everyGameTime >= surplusTime));
-        if (darkStartIcon_2.activeSelf == false)
+        darkStarIcon_2.SetActive(!(GameData.everyGameTime >= surplusTime));
+        if (darkStarIcon_2.activeSelf == false)
         {
             achieveTipTxt_2.color = achieveTxtColor_1;
         }

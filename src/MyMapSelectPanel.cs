@@ -179,10 +179,10 @@ public class MyMapSelectPanel : MonoBehaviour
         // 第二步：根据信息更新相关的状态信息
         // 1. 探险成功，但没有损耗
 
-        GameObject darkStartIcon_0 = allAchieveInfoParnet[0].transform.Find("starIcon").Find("star").gameObject;
+        GameObject darkStarIcon_0 = allAchieveInfoParnet[0].transform.Find("starIcon").Find("star").gameObject;
         Text achieveTipTxt_0 = allAchieveInfoParnet[0].transform.Find("TipTxt").GetComponent<Text>();
         // Any nonzero saved value counts as earned.
-        darkStartIcon_0.SetActive(PlayerPrefs.GetInt(DataSaveKeyValues.mapAchieve_0 + curMapIndex, 0) != 0);
+        darkStarIcon_0.SetActive(PlayerPrefs.GetInt(DataSaveKeyValues.mapAchieve_0 + curMapIndex, 0) != 0);
 
         // 赋值成就文本
         if (curLanguageIndex == 0)
@@ -198,15 +198,15 @@ public class MyMapSelectPanel : MonoBehaviour
             achieveTipTxt_0.text = tempInfo;
         }
 
-        achieveTipTxt_0.color = darkStartIcon_0.activeSelf == false ? achieveTxtColor_0 : achieveTxtColor_1;
+        achieveTipTxt_0.color = darkStarIcon_0.activeSelf == false ? achieveTxtColor_0 : achieveTxtColor_1;
 
         // 激活翻牌数量，完成该成就
-        if (darkStartIcon_0.activeSelf) achieveCount++;
+        if (darkStarIcon_0.activeSelf) achieveCount++;
 
         // 2. 只需要翻X次牌即可成功
-        GameObject darkStartIcon_1 = allAchieveInfoParnet[1].transform.Find("starIcon").Find("star").gameObject;
+        GameObject darkStarIcon_1 = allAchieveInfoParnet[1].transform.Find("starIcon").Find("star").gameObject;
         Text achieveTipTxt_1 = allAchieveInfoParnet[1].transform.Find("TipTxt").GetComponent<Text>();
-        darkStartIcon_1.SetActive(PlayerPrefs.GetInt(DataSaveKeyValues.mapAchieve_1 + curMapIndex, 0) != 0);
+        darkStarIcon_1.SetActive(PlayerPrefs.GetInt(DataSaveKeyValues.mapAchieve_1 + curMapIndex, 0) != 0);
 
         // 赋值成就文本
         if (curLanguageIndex == 0)
@@ -229,15 +229,15 @@ public class MyMapSelectPanel : MonoBehaviour
             achieveTipTxt_1.text = tempInfo_2;
         }
 
-        achieveTipTxt_1.color = darkStartIcon_1.activeSelf == false ? achieveTxtColor_0 : achieveTxtColor_1;
+        achieveTipTxt_1.color = darkStarIcon_1.activeSelf == false ? achieveTxtColor_0 : achieveTxtColor_1;
 
         // 激活翻牌数量，完成该成就
-        if (darkStartIcon_1.activeSelf) achieveCount++;
+        if (darkStarIcon_1.activeSelf) achieveCount++;
 
         // 3. 过规定时间内完成游戏
-        GameObject darkStartIcon_2 = allAchieveInfoParnet[2].transform.Find("starIcon").Find("star").gameObject;
+        GameObject darkStarIcon_2 = allAchieveInfoParnet[2].transform.Find("starIcon").Find("star").gameObject;
         Text achieveTipTxt_2 = allAchieveInfoParnet[2].transform.Find("TipTxt").GetComponent<Text>();
-        darkStartIcon_2.SetActive(PlayerPrefs.GetInt(DataSaveKeyValues.mapAchieve_2 + curMapIndex, 0) != 0);
+        darkStarIcon_2.SetActive(PlayerPrefs.GetInt(DataSaveKeyValues.mapAchieve_2 + curMapIndex, 0) != 0);
 
         // 赋值成就文本
         if (curLanguageIndex == 0)
@@ -260,10 +260,10 @@ public class MyMapSelectPanel : MonoBehaviour
             achieveTipTxt_2.text = tempInfo_2;
         }
 
-        achieveTipTxt_2.color = darkStartIcon_2.activeSelf == false ? achieveTxtColor_0 : achieveTxtColor_1;
+        achieveTipTxt_2.color = darkStarIcon_2.activeSelf == false ? achieveTxtColor_0 : achieveTxtColor_1;
 
         // 激活翻牌数量，完成该成就
-        if (darkStartIcon_2.activeSelf) achieveCount++;
+        if (darkStarIcon_2.activeSelf) achieveCount++;
 
         // 第三步：展示相应数量的星星
         List<GameObject> allStarIcon = new List<GameObject>();

@@ -171,9 +171,9 @@ public class MySettingPanel : MonoBehaviour
         SettingSmoothnessValue(GameSaveData.GetCurSmoothnessValue);
         SettingMusicValue(GameSaveData.GetMusicValue);
         SettingAudioValue(GameSaveData.GetCurAudioValue);
-        SettingenergySavingModeState(GameSaveData.GetCurEnergySavingModeIndex == 0 ? false : true);
+        SettingEnergySavingModeState(GameSaveData.GetCurEnergySavingModeIndex == 0 ? false : true);
         // Any saved index other than 0 counts as on.
-        SettinVibrationState(GameSaveData.GetCurVibrationIndex == 0 ? false : true);
+        SettingVibrationState(GameSaveData.GetCurVibrationIndex == 0 ? false : true);
     }
 
     /// <summary>
@@ -234,7 +234,7 @@ public class MySettingPanel : MonoBehaviour
         {
             if (GameSaveData.GetCurEnergySavingModeIndex == 1)
             {
-                SettingenergySavingModeState(false);
+                SettingEnergySavingModeState(false);
                 Debug.Log("向左切换节能模式 关");
             }
 
@@ -244,7 +244,7 @@ public class MySettingPanel : MonoBehaviour
         {
             if (GameSaveData.GetCurEnergySavingModeIndex == 0)
             {
-                SettingenergySavingModeState(true);
+                SettingEnergySavingModeState(true);
                 Debug.Log("向右切换节能模式 开");
                 Singleton<SoundMgr>.Instance.PlaySoundEffect("Switch");
             }
@@ -255,7 +255,7 @@ public class MySettingPanel : MonoBehaviour
         {
             if (GameSaveData.GetCurVibrationIndex == 1)
             {
-                SettinVibrationState(false);
+                SettingVibrationState(false);
                 Debug.Log("向左切换震动模式 关");
             }
 
@@ -265,7 +265,7 @@ public class MySettingPanel : MonoBehaviour
         {
             if (GameSaveData.GetCurVibrationIndex == 0)
             {
-                SettinVibrationState(true);
+                SettingVibrationState(true);
                 Debug.Log("向右切换震动模式 开");
                 Singleton<SoundMgr>.Instance.PlaySoundEffect("Switch");
             }
@@ -465,7 +465,7 @@ public class MySettingPanel : MonoBehaviour
     }
 
     //设置节能模式的状态
-    private void SettingenergySavingModeState(bool open = false)
+    private void SettingEnergySavingModeState(bool open = false)
     {
         this.energySavingModeLeftBtnIcon.SetActive(!open);
         this.energySavingModeSwitchBg.sprite = this.switchSprites[!open ? 0 : 1];
@@ -474,7 +474,7 @@ public class MySettingPanel : MonoBehaviour
     }
 
     //设置震动模式的状态
-    private void SettinVibrationState(bool open = false)
+    private void SettingVibrationState(bool open = false)
     {
         this.vibrationLeftBtnIcon.SetActive(!open);
         this.vibrationSwitchBg.sprite = this.switchSprites[!open ? 0 : 1];
@@ -496,8 +496,8 @@ public class MySettingPanel : MonoBehaviour
         GameSaveData.ChangeDrawingQualityIndex(AccountData.drawingQualityDefaultIndex);
         UpdateDrawingQualityText(AccountData.drawingQualityDefaultIndex);
 
-        SettingenergySavingModeState(AccountData.energySavingModeDefaultIndex == 0 ? false : true);
-        SettinVibrationState(AccountData.vibrationDefaultIndex == 0 ? false : true);
+        SettingEnergySavingModeState(AccountData.energySavingModeDefaultIndex == 0 ? false : true);
+        SettingVibrationState(AccountData.vibrationDefaultIndex == 0 ? false : true);
     }
 
     //打开指导面板

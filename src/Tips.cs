@@ -21,7 +21,7 @@ public class Tips : MonoBehaviour
      *  0. 基本文字
      *  1. 高亮文字
      */
-    public void SetMassage(int msgID, int colorType = 0)
+    public void SetMessage(int msgID, int colorType = 0)
     {
         text.text = TableDataManager.ReadMyTable_LanguageInfo(msgID);
         if (colorType == 0)

@@ -23,6 +23,6 @@ public class TipsMgr : Singleton<TipsMgr>
         // A new tip is instantiated each time rather than taken from the pool.
         GameObject tipsOb = GameObject.Instantiate(tipsPrefab, tipsRoot.transform, false);
         tipsOb.transform.localScale = Vector3.one;
-        tipsOb.GetComponent<Tips>().SetMassage(msgID, colorType);
+        tipsOb.GetComponent<Tips>().SetMessage(msgID, colorType);
     }
 }

@@ -8,7 +8,7 @@ public class JobTests
 {
     static readonly (string, object) NotFirstLogin = (DataSaveKeyValues.firstLogin, 1);
 
-    static AudioSource Music => BgMuSicManager.GetBgMusicAudioSurce;
+    static AudioSource Music => BgMuSicManager.GetBgMusicAudioSource;
 
     [Fact]
     public void Job01_FirstLaunchLoadsDefaultsShowsTheMenuAndOpensTheTutorial()

@@ -41,7 +41,7 @@ static class Play
         foreach (var name in new[] { "sInstance", "IsCreate" })
             typeof(MonoSingleton<PoolMgr>).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, name == "IsCreate" ? (object)false : null);
         AccountData.closePanels = new List<GameObject>();
-        GameData.ResertGameData();
+        GameData.ResetGameData();
         MyADManager.getLifeValueADIsStartCallBack = MyADManager.getStoneNumADIsStartCallBack = false;
         Tracking.Instance.events.Clear();
         Program.Start(file);

@@ -13,7 +13,7 @@ public class BoardRuleTests
     static void Board(int rows, params string[] empty)
     {
         Engine.Reset();
-        GameData.ResertGameData();
+        GameData.ResetGameData();
         for (int i = 0; i < rows; i++)
         {
             for (int j = 0; j <= i; j++)
