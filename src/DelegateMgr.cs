@@ -18,7 +18,7 @@ public class DelegateMgr : Singleton<DelegateMgr>
     public SwitchGameBgMusic switchGameBgMusic;
     public delegate void UpdateCurLifeValueInfo(int lifeValue =0);              //更新当前的体力值
     public UpdateCurLifeValueInfo updateCurLifeValueInfo;
-    public delegate void UpdateCurStoneNum(int stoneNum =0, int num2 = 0,bool stoneTxtState = true);                 //更新当前石头数量
+    public delegate void UpdateCurStoneNum(int stoneNum =0, int addStoneNum = 0,bool stoneTxtState = true);                 //更新当前石头数量
     public UpdateCurStoneNum updateCurStoneNum;
 
     public delegate void UpdateProgressShow(int curProgressIndex =0);                   //更新进度文本的显示状态

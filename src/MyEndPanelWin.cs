@@ -96,14 +96,12 @@ public class MyEndPanelWin : MonoBehaviour
         if (curLanguageIndex == 0)
         {
             // 中文
-            string tempInfo = MyTable_MapInfo.mapAchieveInfo_Ch[0];
-            achieveTipTxt_0.text = tempInfo;
+            achieveTipTxt_0.text = MyTable_MapInfo.mapAchieveInfo_Ch[0];
         }
         else
         {
             // 英文
-            string tempInfo = MyTable_MapInfo.mapAchieveInfo_En[0];
-            achieveTipTxt_0.text = tempInfo;
+            achieveTipTxt_0.text = MyTable_MapInfo.mapAchieveInfo_En[0];
         }
 
         // 激活翻牌数量，完成该成就
@@ -123,25 +121,21 @@ public class MyEndPanelWin : MonoBehaviour
         // 赋值成就文本
         if (curLanguageIndex == 0)
         {
-            string tempInfo_0 = MyTable_MapInfo.mapAchieveInfo_Ch[1];
+            string achieveInfo = MyTable_MapInfo.mapAchieveInfo_Ch[1];
 
             // The template must contain an underscore; IndexOf returns -1 without one and
             // Remove(-1, 1) throws.
-            int temp_sp = tempInfo_0.IndexOf('_');
-            string tempInfo_1 = tempInfo_0.Remove(temp_sp, 1);
+            int blankIndex = achieveInfo.IndexOf('_');
             // Replaces the first underscore with the count, e.g. "Flip _ times" with 12 gives
             // "Flip 12 times".
-            string tempInfo_2 = tempInfo_1.Insert(temp_sp, doubleHitTimes.ToString());
-            achieveTipTxt_1.text = tempInfo_2;
+            achieveTipTxt_1.text = achieveInfo.Remove(blankIndex, 1).Insert(blankIndex, doubleHitTimes.ToString());
         }
         else
         {
-            string tempInfo_0 = MyTable_MapInfo.mapAchieveInfo_En[1];
+            string achieveInfo = MyTable_MapInfo.mapAchieveInfo_En[1];
 
-            int temp_sp = tempInfo_0.IndexOf('_');
-            string tempInfo_1 = tempInfo_0.Remove(temp_sp, 1);
-            string tempInfo_2 = tempInfo_1.Insert(temp_sp, doubleHitTimes.ToString());
-            achieveTipTxt_1.text = tempInfo_2;
+            int blankIndex = achieveInfo.IndexOf('_');
+            achieveTipTxt_1.text = achieveInfo.Remove(blankIndex, 1).Insert(blankIndex, doubleHitTimes.ToString());
         }
 
 
@@ -162,22 +156,18 @@ public class MyEndPanelWin : MonoBehaviour
         // 赋值成就文本
         if (curLanguageIndex == 0)
         {
-            string tempInfo_0 = MyTable_MapInfo.mapAchieveInfo_Ch[2];
+            string achieveInfo = MyTable_MapInfo.mapAchieveInfo_Ch[2];
 
-            int temp_sp = tempInfo_0.IndexOf('_');
-            string tempInfo_1 = tempInfo_0.Remove(temp_sp, 1);
+            int blankIndex = achieveInfo.IndexOf('_');
             // Whole minutes, truncated: a surplusTime of 150 seconds shows as 2.
-            string tempInfo_2 = tempInfo_1.Insert(temp_sp, ((int)surplusTime / 60).ToString());
-            achieveTipTxt_2.text = tempInfo_2;
+            achieveTipTxt_2.text = achieveInfo.Remove(blankIndex, 1).Insert(blankIndex, ((int)surplusTime / 60).ToString());
         }
         else
         {
-            string tempInfo_0 = MyTable_MapInfo.mapAchieveInfo_En[2];
+            string achieveInfo = MyTable_MapInfo.mapAchieveInfo_En[2];
 
-            int temp_sp = tempInfo_0.IndexOf('_');
-            string tempInfo_1 = tempInfo_0.Remove(temp_sp, 1);
-            string tempInfo_2 = tempInfo_1.Insert(temp_sp, ((int)surplusTime / 60).ToString());
-            achieveTipTxt_2.text = tempInfo_2;
+            int blankIndex = achieveInfo.IndexOf('_');
+            achieveTipTxt_2.text = achieveInfo.Remove(blankIndex, 1).Insert(blankIndex, ((int)surplusTime / 60).ToString());
         }
 
         // 激活翻牌数量，完成该成就

@@ -188,14 +188,12 @@ public class MyMapSelectPanel : MonoBehaviour
         if (curLanguageIndex == 0)
         {
             // 中文
-            string tempInfo = MyTable_MapInfo.mapAchieveInfo_Ch[0];
-            achieveTipTxt_0.text = tempInfo;
+            achieveTipTxt_0.text = MyTable_MapInfo.mapAchieveInfo_Ch[0];
         }
         else
         {
             // 英文
-            string tempInfo = MyTable_MapInfo.mapAchieveInfo_En[0];
-            achieveTipTxt_0.text = tempInfo;
+            achieveTipTxt_0.text = MyTable_MapInfo.mapAchieveInfo_En[0];
         }
 
         achieveTipTxt_0.color = darkStarIcon_0.activeSelf == false ? achieveTxtColor_0 : achieveTxtColor_1;
@@ -211,22 +209,18 @@ public class MyMapSelectPanel : MonoBehaviour
         // 赋值成就文本
         if (curLanguageIndex == 0)
         {
-            string tempInfo_0 = MyTable_MapInfo.mapAchieveInfo_Ch[1];
+            string achieveInfo = MyTable_MapInfo.mapAchieveInfo_Ch[1];
 
             // The template needs an underscore, else Remove throws.
-            int temp_sp = tempInfo_0.IndexOf('_');
-            string tempInfo_1 = tempInfo_0.Remove(temp_sp, 1);
-            string tempInfo_2 = tempInfo_1.Insert(temp_sp, doubleHitTimes.ToString());
-            achieveTipTxt_1.text = tempInfo_2;
+            int blankIndex = achieveInfo.IndexOf('_');
+            achieveTipTxt_1.text = achieveInfo.Remove(blankIndex, 1).Insert(blankIndex, doubleHitTimes.ToString());
         }
         else
         {
-            string tempInfo_0 = MyTable_MapInfo.mapAchieveInfo_En[1];
+            string achieveInfo = MyTable_MapInfo.mapAchieveInfo_En[1];
 
-            int temp_sp = tempInfo_0.IndexOf('_');
-            string tempInfo_1 = tempInfo_0.Remove(temp_sp, 1);
-            string tempInfo_2 = tempInfo_1.Insert(temp_sp, doubleHitTimes.ToString());
-            achieveTipTxt_1.text = tempInfo_2;
+            int blankIndex = achieveInfo.IndexOf('_');
+            achieveTipTxt_1.text = achieveInfo.Remove(blankIndex, 1).Insert(blankIndex, doubleHitTimes.ToString());
         }
 
         achieveTipTxt_1.color = darkStarIcon_1.activeSelf == false ? achieveTxtColor_0 : achieveTxtColor_1;
@@ -242,22 +236,18 @@ public class MyMapSelectPanel : MonoBehaviour
         // 赋值成就文本
         if (curLanguageIndex == 0)
         {
-            string tempInfo_0 = MyTable_MapInfo.mapAchieveInfo_Ch[2];
+            string achieveInfo = MyTable_MapInfo.mapAchieveInfo_Ch[2];
 
-            int temp_sp = tempInfo_0.IndexOf('_');
-            string tempInfo_1 = tempInfo_0.Remove(temp_sp, 1);
+            int blankIndex = achieveInfo.IndexOf('_');
             // Truncated minutes, e.g. 150 seconds shows 2.
-            string tempInfo_2 = tempInfo_1.Insert(temp_sp, ((int)surplusTime / 60).ToString());
-            achieveTipTxt_2.text = tempInfo_2;
+            achieveTipTxt_2.text = achieveInfo.Remove(blankIndex, 1).Insert(blankIndex, ((int)surplusTime / 60).ToString());
         }
         else
         {
-            string tempInfo_0 = MyTable_MapInfo.mapAchieveInfo_En[2];
+            string achieveInfo = MyTable_MapInfo.mapAchieveInfo_En[2];
 
-            int temp_sp = tempInfo_0.IndexOf('_');
-            string tempInfo_1 = tempInfo_0.Remove(temp_sp, 1);
-            string tempInfo_2 = tempInfo_1.Insert(temp_sp, ((int)surplusTime / 60).ToString());
-            achieveTipTxt_2.text = tempInfo_2;
+            int blankIndex = achieveInfo.IndexOf('_');
+            achieveTipTxt_2.text = achieveInfo.Remove(blankIndex, 1).Insert(blankIndex, ((int)surplusTime / 60).ToString());
         }
 
         achieveTipTxt_2.color = darkStarIcon_2.activeSelf == false ? achieveTxtColor_0 : achieveTxtColor_1;

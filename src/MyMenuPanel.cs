@@ -144,7 +144,7 @@ public class MyMenuPanel : MonoBehaviour
     /// <summary>
     /// 更新宝石数量
     /// </summary>
-    private void UpdateStoneNumTxt(int num = 0, int num2 = 0, bool stoneTxtState = true)
+    private void UpdateStoneNumTxt(int num = 0, int addStoneNum = 0, bool stoneTxtState = true)
     {
         // 正常显示数量
         if (stoneTxtState)
@@ -158,7 +158,7 @@ public class MyMenuPanel : MonoBehaviour
             stoneTxt.gameObject.SetActive(false);
             stoneTxtNum_2.gameObject.SetActive(true);
             // 灰加新增
-            stoneTxtNum_2.text = num + "<color=#828282> + " + num2 + "</color>";
+            stoneTxtNum_2.text = num + "<color=#828282> + " + addStoneNum + "</color>";
         }
     }
 

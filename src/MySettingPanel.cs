@@ -392,8 +392,7 @@ public class MySettingPanel : MonoBehaviour
 
         if(_languageInfo.ContainsKey(languageIndex))
         {
-            string _tempText = _languageInfo[languageIndex];
-            this.languageShowTxt.text = _tempText;
+            this.languageShowTxt.text = _languageInfo[languageIndex];
         }
     }
 
@@ -450,13 +449,11 @@ public class MySettingPanel : MonoBehaviour
     //更新绘图质量文本
     private void UpdateDrawingQualityText(int drawingQualityIndex = 0)
     {
-        Dictionary<int, string> _languageInfo = MyTable_DrawingQuality.drawingQualityInfo;
+        Dictionary<int, string> _drawingQualityInfo = MyTable_DrawingQuality.drawingQualityInfo;
 
-        if (_languageInfo.ContainsKey(drawingQualityIndex))
+        if (_drawingQualityInfo.ContainsKey(drawingQualityIndex))
         {
-            string _tempText = _languageInfo[drawingQualityIndex];
-            
-            this.drawingQualityShowTxt.text = _tempText;
+            this.drawingQualityShowTxt.text = _drawingQualityInfo[drawingQualityIndex];
             
             // This overwrites the line above. The shown text comes from the language table at the
             // saved index + 14, so the saved index must already be updated before this runs.

@@ -19,9 +19,9 @@ public class MyTest : MonoBehaviour
     private void ColorConversion()
     {
         //通过16进制的字符串转换颜色
-        if (ColorUtility.TryParseHtmlString("#FFFFFF", out Color str_color))
-        {   //str_color=白色
-            Debug.Log(str_color.r + "  " + str_color.g + "   " + str_color.b + "   " + str_color.a);
+        if (ColorUtility.TryParseHtmlString("#FFFFFF", out Color color))
+        {   //color=白色
+            Debug.Log(color.r + "  " + color.g + "   " + color.b + "   " + color.a);
         }
     }
 
