@@ -61,7 +61,7 @@ public static class Scenes
                 Child(selected, "RightBtn", typeof(Button));
                 Label(parent, "Label", id);
             }
-            setting.drawingQualityParent.transform.Find("Selected/ShowTxt").gameObject.AddComponent<TextLanguageSetting>().languageID = 14;
+            setting.drawingQualityParent.transform.Find("Selected/ShowTxt").gameObject.AddComponent<TextLanguageSetting>().languageID = (int)LanguageNumsEnum.GameDrawingQualityNum;
             foreach (var (parent, id) in new[] { (setting.energySavingModeParent, 17), (setting.vibrationParent, 18) })
             {
                 var background = Child(Child(parent, "Selected"), "BackGround", typeof(Image));

@@ -32,7 +32,7 @@ public class AddLifeBtn : MonoBehaviour
         // No ad is requested once lives are at maxLifeValue. Tip 25 is shown instead.
         if (GameSaveData.GetCurLifeValue< AccountData.maxLifeValue)
         {
-            Tracking.Instance.setEvent("event_1");
+            Tracking.Instance.setEvent(SdkConstDefine.EVENT_GetLifeValue);
             if (Singleton<DelegateMgr>.Instance.playRewardAD != null)
                 Singleton<DelegateMgr>.Instance.playRewardAD(SdkConstDefine.UNION_REWARD_GETLIFE);
         }

@@ -31,12 +31,12 @@ public class ExchangeStoneBtn : MonoBehaviour
         {
             if (GameSaveData.GetCurLifeValue < AccountData.maxLifeValue)
             {
-                Singleton<TipsMgr>.Instance.OpenTips(23);
+                Singleton<TipsMgr>.Instance.OpenTips((int)TipsEnum.SkipLife);
                 // Both updates always come in this order: one life is added and the stone cost is
                 // taken in the same step.
                 GameSaveData.UpdateCurLifeValue(1);
                 GameSaveData.UpdateCurStoneNum(-GameConstDataManager.exchangeLifeStoneNum, true);
-                Tracking.Instance.setEvent("event_3");
+                Tracking.Instance.setEvent(SdkConstDefine.EVENT_ExchangeLifeValue);
             }
             else
             {

@@ -421,7 +421,7 @@ public class GameData
 		// One stone is charged per undo, however many parents changed.
 		if (backIs)
 		{
-			Tracking.Instance.setEvent("event_4");
+			Tracking.Instance.setEvent(SdkConstDefine.EVENT_BackChess);
 			GameSaveData.UpdateCurStoneNum(-1);
 			Singleton<DelegateMgr>.Instance.stoneTextAnim?.Invoke(0, "-1");
 			Singleton<TipsMgr>.Instance.OpenTips(32);

@@ -142,7 +142,7 @@ public class MyMapSelectPanel : MonoBehaviour
         for (int i = 0; i < allMapIcons.Length; i++)
         {
             // 是否激活
-            bool stateIs = PlayerPrefs.GetInt(DataSaveKeyValues.mapState + i, 0) == 1;
+            bool stateIs = PlayerPrefs.GetInt(DataSaveKeyValues.mapState + i, 0) == (int)AllMapStateEnum.Open;
 
             // 第一关则必定解锁
             if (i == 0) stateIs = true;
@@ -279,7 +279,7 @@ public class MyMapSelectPanel : MonoBehaviour
 
         // 第四步：设置再次挑战的按钮挡板状态
         // 如果这关已经解锁，则不显示挡板了
-        bool stateIs = PlayerPrefs.GetInt(DataSaveKeyValues.mapState + curMapIndex, 0) == 1;
+        bool stateIs = PlayerPrefs.GetInt(DataSaveKeyValues.mapState + curMapIndex, 0) == (int)AllMapStateEnum.Open;
         // 第一关默认解锁
         if (curMapIndex == 0) stateIs = true;
 

@@ -456,8 +456,9 @@ public class MySettingPanel : MonoBehaviour
             this.drawingQualityShowTxt.text = _drawingQualityInfo[drawingQualityIndex];
             
             // This overwrites the line above. The shown text comes from the language table at the
-            // saved index + 14, so the saved index must already be updated before this runs.
-            drawingQualityShowTxt.text=TableDataManager.ReadMyTable_LanguageInfo(GameSaveData.GetCurDrawingQualityIndex + 14);
+            // saved index + GameDrawingQualityNum, so the saved index must already be updated before
+            // this runs.
+            drawingQualityShowTxt.text=TableDataManager.ReadMyTable_LanguageInfo(GameSaveData.GetCurDrawingQualityIndex + (int)LanguageNumsEnum.GameDrawingQualityNum);
         }
     }
 

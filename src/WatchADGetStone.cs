@@ -30,7 +30,7 @@ public class WatchADGetStone : MonoBehaviour
             return;
         }
         //正常观看广告
-        Tracking.Instance.setEvent("event_2");
+        Tracking.Instance.setEvent(SdkConstDefine.EVENT_GetStone);
         if (Singleton<DelegateMgr>.Instance.playRewardAD != null)
             Singleton<DelegateMgr>.Instance.playRewardAD(SdkConstDefine.UNION_REWARD_GETSTONE);
     }
