@@ -11,7 +11,7 @@ public class JobTests
     static AudioSource Music => BgMuSicManager.GetBgMusicAudioSource;
 
     [Fact]
-    public void Job01_FirstLaunchLoadsDefaultsShowsTheMenuAndOpensTheTutorial()
+    public void FirstLaunchLoadsDefaultsShowsTheMenuAndOpensTheTutorial()
     {
         Launch();
         Assert.Equal("HallScene", Engine.activeScene);
@@ -24,7 +24,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_ALaterLaunchOpensTheHallWithLivesStonesSettingsAndMapBack()
+    public void ALaterLaunchOpensTheHallWithLivesStonesSettingsAndMapBack()
     {
         Launch();
         StartRound();
@@ -44,7 +44,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_TheTutorialPagesRightAndLeftClosesToTheHallAndStartsARound()
+    public void TheTutorialPagesRightAndLeftClosesToTheHallAndStartsARound()
     {
         Launch();
         Assert.True(Shown("GuidancePanel/allGuidances_0"));
@@ -67,7 +67,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_StartingARoundLoadsTheSavedMapWithTheTimerPanelAndOtherMusic()
+    public void StartingARoundLoadsTheSavedMapWithTheTimerPanelAndOtherMusic()
     {
         Launch();
         StartRound();
@@ -81,7 +81,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_WithNoLifeLeftStonesBuyALifeElseARewardAdIsAskedFor()
+    public void WithNoLifeLeftStonesBuyALifeElseARewardAdIsAskedFor()
     {
         Launch(Prefs((DataSaveKeyValues.curLifeValue, 1), (DataSaveKeyValues.curStoneNum, 40)));
         StartRound();
@@ -101,7 +101,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_TheOpeningTapRemovesThePieceSpendsALifeAndStartsTheClock()
+    public void TheOpeningTapRemovesThePieceSpendsALifeAndStartsTheClock()
     {
         Launch();
         StartRound();
@@ -116,7 +116,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_PressingHintsTheLegalTargetsALegalDropJumpsAnIllegalOneSnapsBack()
+    public void PressingHintsTheLegalTargetsALegalDropJumpsAnIllegalOneSnapsBack()
     {
         Launch(Prefs((DataSaveKeyValues.curVibrationIndex, 1)));
         StartRound();
@@ -139,7 +139,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_UndoCostsAStoneAndPutsTheBoardOneStepBack()
+    public void UndoCostsAStoneAndPutsTheBoardOneStepBack()
     {
         Launch();
         StartRound();
@@ -157,7 +157,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_TheClockCountsDownAndAtZeroWithPiecesLeftTheRoundFails()
+    public void TheClockCountsDownAndAtZeroWithPiecesLeftTheRoundFails()
     {
         Launch();
         StartRound();
@@ -171,7 +171,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_AWinShowsAndSavesTheAchievementsGivesALifeOpensTheNextMapAndAddsTheStones()
+    public void AWinShowsAndSavesTheAchievementsGivesALifeOpensTheNextMapAndAddsTheStones()
     {
         Launch();
         StartRound();
@@ -194,7 +194,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_AStuckBoardFailsWithThePiecesLeftAndAddsTheStones()
+    public void AStuckBoardFailsWithThePiecesLeftAndAddsTheStones()
     {
         Launch();
         StartRound();
@@ -207,7 +207,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_SettingsChangeMusicLanguageQualityAndVibrationAndResetThem()
+    public void SettingsChangeMusicLanguageQualityAndVibrationAndResetThem()
     {
         Launch(Prefs(NotFirstLogin));
         Do("click MenuPanel/settingBtn", "slide musicParent/MySlider 0.4", "click languageSelectedParent/Selected/RightBtn",
@@ -230,7 +230,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_SettingsReachTheMapsLightAndQualityAndAreRefusedDuringARound()
+    public void SettingsReachTheMapsLightAndQualityAndAreRefusedDuringARound()
     {
         Launch(Prefs(NotFirstLogin));
         Do("click MenuPanel/settingBtn", "slide smoothnessParent/MySlider 0.3", "click drawingQualityParent/Selected/RightBtn",
@@ -245,7 +245,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_MapSelectShowsSavedAchievementsAndStarsLocksMapsAndChoosesOrReplays()
+    public void MapSelectShowsSavedAchievementsAndStarsLocksMapsAndChoosesOrReplays()
     {
         Launch(Prefs(NotFirstLogin, (DataSaveKeyValues.curMapSceneIndex, 1), (DataSaveKeyValues.mapState + 1, 1),
             (DataSaveKeyValues.mapAchieve_0 + 1, 1), (DataSaveKeyValues.mapAchieve_2 + 1, 1)));
@@ -271,7 +271,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_StonesBuyALifeOnlyWithEnoughStonesAndALifeMissing()
+    public void StonesBuyALifeOnlyWithEnoughStonesAndALifeMissing()
     {
         Launch(Prefs(NotFirstLogin, (DataSaveKeyValues.curLifeValue, 4), (DataSaveKeyValues.curStoneNum, 65)));
         Do("click MenuPanel/stoneBtn");
@@ -288,7 +288,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_AnAdGivesALifeUnlessLivesAreFullOrTheNetworkIsDown()
+    public void AnAdGivesALifeUnlessLivesAreFullOrTheNetworkIsDown()
     {
         Launch(Prefs(NotFirstLogin, (DataSaveKeyValues.curLifeValue, 4)));
         Do("click MenuPanel/getLifeBtn");
@@ -302,7 +302,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_AnAdOnTheFailPanelGivesTwentyToFortyStonesUnlessTheNetworkIsDown()
+    public void AnAdOnTheFailPanelGivesTwentyToFortyStonesUnlessTheNetworkIsDown()
     {
         Launch();
         StartRound();
@@ -316,7 +316,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_SoundsPlayAtTheSavedVolumeAndMusicIsMutedOnTheEndPanels()
+    public void SoundsPlayAtTheSavedVolumeAndMusicIsMutedOnTheEndPanels()
     {
         Launch(Prefs(NotFirstLogin, (DataSaveKeyValues.curAudioValue, 0.5f), (DataSaveKeyValues.curMusicValue, 0.7f)));
         Do("click MenuPanel/settingBtn");
@@ -333,7 +333,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job18_TipsShowTheirTextInTheCurrentLanguageAndGoAfterASecond()
+    public void TipsShowTheirTextInTheCurrentLanguageAndGoAfterASecond()
     {
         Launch(Prefs(NotFirstLogin, (DataSaveKeyValues.curLanguageIndex, 1), (DataSaveKeyValues.curStoneNum, 10)));
         Do("click MenuPanel/stoneBtn");
@@ -343,7 +343,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job19_TheLowLifeFrameTheMapsModeAndTheDebugKey()
+    public void TheLowLifeFrameTheMapsModeAndTheDebugKey()
     {
         Launch(Prefs(NotFirstLogin, (DataSaveKeyValues.curLifeValue, 1), (DataSaveKeyValues.curMapSceneIndex, 2)));
         Assert.True(Shown("MenuPanel/bgKuang"));
