@@ -45,11 +45,11 @@ public class AllStaticFunctionManager
     public static string GetCurLoginTime()
     {
         // Month and day are not zero-padded, so single-digit values give shorter strings.
-        char charInfo = OtherGameConstDataManager.charSeparator;
+        char separator = OtherGameConstDataManager.charSeparator;
         int currentYear = GetYear();
         int currentMonth = GetMonth();
         int currentDay = GetDay();
-        return currentYear + charInfo.ToString() + currentMonth + charInfo.ToString() + currentDay;
+        return currentYear + separator.ToString() + currentMonth + separator.ToString() + currentDay;
     }
 
 

@@ -137,12 +137,12 @@ public class GameSceneItemOnClick : MonoBehaviour
             startDragIs = false;
             if (IsGameItem())
             {
-                string charInfo = charSeparator.ToString();
+                string separator = charSeparator.ToString();
 
                 // Both names must contain the separator. An empty lastClickName, meaning no slot
                 // was touched, falls to the snap-back branch.
-                if (GameData.firstClickName.Contains(charInfo) &&
-                GameData.lastClickName.Contains(charInfo))
+                if (GameData.firstClickName.Contains(separator) &&
+                GameData.lastClickName.Contains(separator))
                 {
                     if (GameData.IsCanHideNew(GameData.firstClickName, GameData.lastClickName, true))
                     {
